@@ -1,0 +1,49 @@
+// Plays the host's part, as Unity and PlayMaker would: creates the objects, runs each action and prints what it did.
+using System;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
+using RootMotion.FinalIK;
+using UnityEngine;
+
+static class Program
+{
+	static void Main()
+	{
+		GameObject character = new GameObject("Character");
+		InteractionSystem sys = character.AddComponent<InteractionSystem>();
+		Fsm fsm = new Fsm { Owner = character };
+
+		GameObject door = new GameObject("Door");
+		door.AddComponent<InteractionObject>();
+		StartInteraction start = new StartInteraction { Fsm = fsm };
+		start.Reset();
+		start.interactionSystem = new FsmOwnerDefault();
+		start.interactionObject = new FsmOwnerDefault { GameObject = door };
+		start.effectorTypes = new[] { FullBodyBipedEffector.LeftHand, FullBodyBipedEffector.RightHand };
+		start.OnEnter();
+		Print("StartInteraction", sys);
+
+		InteractionTrigger pedal = new GameObject("Pedal").AddComponent<InteractionTrigger>();
+		pedal.transform.position = new Vector3(1f, 0f, 0f);
+		pedal.interactionObject = pedal.gameObject.AddComponent<InteractionObject>();
+		pedal.effectors = new[] { FullBodyBipedEffector.RightFoot };
+		sys.triggersInRange.Add(pedal);
+		TriggerInteraction trigger = new TriggerInteraction { Fsm = fsm };
+		trigger.Reset();
+		trigger.interactionSystem = new FsmOwnerDefault();
+		trigger.canTrigger = new FsmBool { Value = true };
+		trigger.OnEnter();
+		Print("TriggerInteraction", sys);
+	}
+
+	static void Print(string action, InteractionSystem sys)
+	{
+		string active = "";
+		for (int i = 0; i < sys.interactionEffectors.Length; i++)
+		{
+			InteractionEffector e = sys.interactionEffectors[i];
+			if (e.inInteraction) active += " " + (FullBodyBipedEffector)i + " on " + e.interactionObject.gameObject.name + ";";
+		}
+		Console.WriteLine("After " + action + ":" + active);
+	}
+}
