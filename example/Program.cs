@@ -23,6 +23,12 @@ static class Program
 		start.OnEnter();
 		Print("StartInteraction", sys);
 
+		GetInteractionSystemProgress progress = new GetInteractionSystemProgress { Fsm = fsm };
+		progress.Reset();
+		progress.interactionSystem = new FsmOwnerDefault();
+		progress.Progress = new FsmFloat();
+		Frames(2, sys, progress);
+
 		InteractionTrigger pedal = new GameObject("Pedal").AddComponent<InteractionTrigger>();
 		pedal.transform.position = new Vector3(1f, 0f, 0f);
 		pedal.interactionObject = pedal.gameObject.AddComponent<InteractionObject>();
@@ -34,6 +40,7 @@ static class Program
 		trigger.canTrigger = new FsmBool { Value = true };
 		trigger.OnEnter();
 		Print("TriggerInteraction", sys);
+		Frames(3, sys, progress);
 	}
 
 	static void Print(string action, InteractionSystem sys)
@@ -45,5 +52,16 @@ static class Program
 			if (e.inInteraction) active += " " + (FullBodyBipedEffector)i + " on " + e.interactionObject.gameObject.name + ";";
 		}
 		Console.WriteLine("After " + action + ":" + active);
+	}
+
+	// Each frame: the InteractionSystem's update, then the progress action's.
+	static void Frames(int count, InteractionSystem sys, GetInteractionSystemProgress progress)
+	{
+		for (int frame = 0; frame < count; frame++)
+		{
+			sys.Update(0.25f);
+			progress.OnUpdate();
+			Console.WriteLine("GetInteractionSystemProgress: Progress = " + progress.Progress.Value);
+		}
 	}
 }

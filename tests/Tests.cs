@@ -88,4 +88,24 @@ public class Tests
 		Assert.Same(door, Effector(RightHand).interactionObject);
 		Assert.False(Effector(LeftHand).inInteraction);
 	}
+
+	[Fact]
+	public void ProgressIsTheLeastActiveProgressAndOneOnceAllHaveEnded()
+	{
+		GetInteractionSystemProgress action = new GetInteractionSystemProgress { Fsm = new Fsm { Owner = character } };
+		action.Reset();
+		action.interactionSystem = new FsmOwnerDefault();
+		action.Progress = new FsmFloat();
+		GameObject door = Door().gameObject;
+		Start(door, RightHand);
+		sys.Update(0.25f);
+		Start(door, LeftHand);
+		sys.Update(0.25f);
+		action.OnUpdate();
+		Assert.Equal(0.25f, action.Progress.Value);
+
+		sys.Update(1f);
+		action.OnUpdate();
+		Assert.Equal(1f, action.Progress.Value);
+	}
 }

@@ -53,8 +53,9 @@ namespace HutongGames.PlayMaker.Actions
                 Debug.LogWarning("No InteractionSystem component found on " + intGO.name);
                 return;
             }
+            interactionEffectors = intSys.interactionEffectors;
 
-            GetMinActiveProgress();
+            Progress.Value = GetMinActiveProgress();
         }
         public float GetMinActiveProgress()
         {
@@ -68,9 +69,6 @@ namespace HutongGames.PlayMaker.Actions
                 if (interactionEffectors[effectorIndex].inInteraction)
                 {
                     float thisInteractionProgress = interactionEffectors[effectorIndex].progress;
-                    // Each active effector overwrites Progress, so it ends up holding the last
-                    // active one in array order, not the minimum returned below.
-                    Progress.Value = thisInteractionProgress;
                     // Zero progress is skipped, so an interaction that has not advanced never
                     // becomes the minimum.
                     if (thisInteractionProgress > 0f && thisInteractionProgress < returnProgress)
