@@ -1,4 +1,4 @@
-// Small working replacement for Final IK's interaction system; no IK is solved.
+// Small working replacement for Final IK's interaction system: no IK is solved, an interaction lasts one second and the host fills triggersInRange.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -26,10 +26,8 @@ namespace RootMotion.FinalIK
 
 	public class InteractionSystem : MonoBehaviour
 	{
-		// One effector per FullBodyBipedEffector, at its value's index.
 		public InteractionEffector[] interactionEffectors = Array.ConvertAll(
 			(FullBodyBipedEffector[])Enum.GetValues(typeof(FullBodyBipedEffector)), e => new InteractionEffector(e));
-		// Filled by the host, as Unity's physics would.
 		public List<InteractionTrigger> triggersInRange = new List<InteractionTrigger>();
 
 		public bool StartInteraction(FullBodyBipedEffector effectorType, InteractionObject interactionObject, bool interrupt)
@@ -68,7 +66,6 @@ namespace RootMotion.FinalIK
 				StartInteraction(effector, trigger.interactionObject, interrupt);
 		}
 
-		// Called by the host each frame; an interaction lasts one second.
 		public void Update(float deltaTime)
 		{
 			foreach (InteractionEffector effector in interactionEffectors)

@@ -11,7 +11,6 @@ namespace HutongGames.PlayMaker
 
 	public class FsmBool { public bool UseVariable, Value; }
 	public class FsmFloat { public float Value; }
-	// A null GameObject means the FSM's owner.
 	public class FsmOwnerDefault { public GameObject GameObject; }
 
 	public class Fsm

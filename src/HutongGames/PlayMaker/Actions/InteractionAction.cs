@@ -3,7 +3,6 @@ using RootMotion.FinalIK;
 
 namespace HutongGames.PlayMaker.Actions
 {
-	// Base of the actions that run on a character's InteractionSystem.
 	public abstract class InteractionAction : FsmStateAction
 	{
 		[RequiredField]
