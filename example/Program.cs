@@ -1,7 +1,7 @@
-// Plays the host's part, as Unity and PlayMaker would: creates the objects, runs each action and prints what it did.
-using System;
+// Plays Unity's and PlayMaker's part: creates the objects, runs each action and prints what it did.
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
+using PixelCrushers;
 using RootMotion.FinalIK;
 using UnityEngine;
 
@@ -41,6 +41,13 @@ static class Program
 		trigger.OnEnter();
 		Print("TriggerInteraction", sys);
 		Frames(3, sys, progress);
+
+		SaverTemplate saver = new GameObject("Saver").AddComponent<SaverTemplate>();
+		saver.data.someData = true;
+		string saved = saver.RecordData();
+		SaverTemplate loaded = new GameObject("Loaded").AddComponent<SaverTemplate>();
+		loaded.ApplyData(saved);
+		Debug.Log("SaverTemplate: recorded " + saved + ", loaded someData = " + loaded.data.someData);
 	}
 
 	static void Print(string action, InteractionSystem sys)
@@ -51,7 +58,7 @@ static class Program
 			InteractionEffector e = sys.interactionEffectors[i];
 			if (e.inInteraction) active += " " + (FullBodyBipedEffector)i + " on " + e.interactionObject.gameObject.name + ";";
 		}
-		Console.WriteLine("After " + action + ":" + active);
+		Debug.Log("After " + action + ":" + active);
 	}
 
 	// Each frame: the InteractionSystem's update, then the progress action's.
@@ -61,7 +68,7 @@ static class Program
 		{
 			sys.Update(0.25f);
 			progress.OnUpdate();
-			Console.WriteLine("GetInteractionSystemProgress: Progress = " + progress.Progress.Value);
+			Debug.Log("GetInteractionSystemProgress: Progress = " + progress.Progress.Value);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
+using PixelCrushers;
 using RootMotion.FinalIK;
 using UnityEngine;
 using Xunit;
@@ -107,5 +108,18 @@ public class Tests
 		sys.Update(1f);
 		action.OnUpdate();
 		Assert.Equal(1f, action.Progress.Value);
+	}
+
+	[Fact]
+	public void SaverRoundTripCarriesSomeDataAndAnEmptyStringKeepsIt()
+	{
+		SaverTemplate saver = new GameObject("Saver").AddComponent<SaverTemplate>();
+		saver.data.someData = true;
+		SaverTemplate loaded = new GameObject("Loaded").AddComponent<SaverTemplate>();
+		loaded.ApplyData(saver.RecordData());
+		Assert.True(loaded.data.someData);
+
+		loaded.ApplyData("");
+		Assert.True(loaded.data.someData);
 	}
 }

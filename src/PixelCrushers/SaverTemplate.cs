@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 namespace PixelCrushers
 {
 
@@ -14,18 +15,17 @@ namespace PixelCrushers
     /// </summary>
     public class SaverTemplate : Saver
     {
+        public Data data = new Data();
 
         public override string RecordData()
         {
-            // Returning an empty string records no state for this saver.
-            return string.Empty;
+            return JsonUtility.ToJson(data);
         }
 
-        /// <summary>
-        /// The saved string is ignored here, so loading a game restores nothing.
-        /// </summary>
         public override void ApplyData(string s)
         {
+            if (string.IsNullOrEmpty(s)) return;
+            data = JsonUtility.FromJson<Data>(s);
         }
 
         [Serializable]
