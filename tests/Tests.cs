@@ -38,12 +38,13 @@ public class Tests
 
 	InteractionObject InRange(float x, params FullBodyBipedEffector[] effectors)
 	{
-		InteractionTrigger trigger = Door().gameObject.AddComponent<InteractionTrigger>();
+		InteractionObject target = Door();
+		InteractionTrigger trigger = target.gameObject.AddComponent<InteractionTrigger>();
 		trigger.transform.position = new Vector3(x, 0f, 0f);
-		trigger.interactionObject = trigger.gameObject.GetComponent<InteractionObject>();
+		trigger.interactionObject = target;
 		trigger.effectors = effectors;
 		sys.triggersInRange.Add(trigger);
-		return trigger.interactionObject;
+		return target;
 	}
 
 	[Fact]
