@@ -72,9 +72,7 @@ namespace HutongGames.PlayMaker.Actions
 				return;
 			}
 
-			bool triggerOK = sys.TriggerEffectorsReady(closestIndex);
-
-			if (!triggerOK) {
+			if (!sys.TriggerEffectorsReady(closestIndex)) {
 				Debug.Log("Trigger effector is not ready, return.");
 				return;
 			}
